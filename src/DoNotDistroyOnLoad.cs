@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DoNotDistroyOnLoad : MonoBehaviour
+{
+	
+	void Awake ()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+	
+}

@@ -117,6 +117,7 @@ public class DailyBonus : GUIItemsHandler {
 			case 0:
 				Coins = 150;
 				DataHadler.SendToGA("DailyBonus", "Day 1", string.Empty, "150");
+				BonusCollectedCount++;
 				LastBonusCollectedTime = DateTime.Now;
 			break;
 			case 1: 

@@ -71,7 +71,7 @@ public class FreeCoinScreenHandler : GUIItemsHandler {
 				}
 				else
 				{
-					CarController.Inctance.Resume(0.4f);
+					StartCoroutine(CarController.Inctance.Resume(0.4f));
 					_ScreenHandler.LoadScreen("GamePlayGUIScreen",true,0f);
 				}
 			}			

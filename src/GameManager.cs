@@ -124,6 +124,32 @@ public class GameManager : MonoBehaviour
 	}
 	#endregion
 	
+	#region Restart & Home (pause and game over screens)
+	public void RestartGame(ScreenHandler pScreenHandler)
+	{
+		DataHadler.OnGameRestart();
+		// The truck back at its start over the start piece before the score takes its start.
+		CarController.Inctance.ResetCar();
+		PathHandlerNew.Instance.ResetPath();
+		ScoreHandler.Instance.ResetScore();
+		FuelHandler.Instance.ResetFuel();
+		BoostHandler.Instance.ResetBoost();
+		CarDamageHandler.Instance.ResetCarHealth();
+		CameraFallow._CameraFallow.ResetCamera();
+		BackgroundScroller.Instance.ResetBg();
+		// Not GamePlay, so the game screen plays its intro.
+		DataHadler.LastSelectedScreen = PrevScreen.MainMenu;
+		pScreenHandler.LoadScreen("GamePlayGUIScreen", false, 0);
+	}
+	
+	public void GoHome()
+	{
+		// Before the reload, while the truck that ResetPowerUpStatus reaches still exists.
+		DataHadler.OnGameRestart();
+		Application.LoadLevel(0);
+	}
+	#endregion
+	
 	#region Property & Enumerator
 	public static GameManager Instance{ get{ return _gameManagerInstance; }}
 	public GameObject Truck{ get{ return mGoSelectedTruck; }}

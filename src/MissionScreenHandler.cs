@@ -286,7 +286,7 @@ public class MissionScreenHandler : GUIItemsHandler {
 			amt = 3500;
 			DataHadler.SendToGA("Skip Missions","21 to 40","MissionPage",""+amt);
 		}
-		else if(Missions.GetActiveMission(rank) >= 41 && Missions.GetActiveMission(rank) < 61)
+		else if(Missions.GetActiveMission(rank) >= 41 && Missions.GetActiveMission(rank) <= 61)
 		{
 			amt = 5000;
 			DataHadler.SendToGA("Skip Missions","41 to Onwords","MissionPage",""+amt);

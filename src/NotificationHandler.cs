@@ -21,20 +21,19 @@ public class NotificationHandler
 
     public static void Notification(string str, float hours, float min, float sec)
     {
-
+        LocalNotifications.Schedule(str, TimeSpan.FromSeconds(hours * 3600 + min * 60 + sec), NotificationExecuteMode.Inexact);
     }
 
     public static void DisableNotification()
     {
-
-
+        LocalNotifications.CancelAll();
     }
 
     public static void EnableNotification()
     {
         string dateString = PlayerPrefs.GetString("StartTime");
-        // DateTime.Parse throws if the saved StartTime string cannot be parsed.
-        double seconds = (DateTime.Now - DateTime.Parse(dateString)).TotalSeconds;
+        // No StartTime is stored until the first crate is broken; the bonus is ready then.
+        double seconds = (DateTime.Now - (dateString == string.Empty ? DateTime.MinValue : DateTime.Parse(dateString))).TotalSeconds;
         TimeSpan remaining = DataHadler.Delay - TimeSpan.FromSeconds(seconds);
         // The bonus is already due, so the reminder fires in 3 seconds.
         if (remaining < new TimeSpan(0, 0, 0, 0))

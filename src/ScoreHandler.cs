@@ -25,7 +25,7 @@ public class ScoreHandler : MonoBehaviour {
 		mfPrevPosition = mfStartPosition;
 		mScrCarControllerInstance = CarController.Inctance;
 		mScrCarPropInstance = mScrCarControllerInstance.CarPropInstance;
-		mfTimeForMinToMax = TimeForMinToMax (InitialCarProperties.SelectedCar);
+		mfTimeForMinToMax = TimeForMinToMax (InitialCarProperties.CarOnScreen);
 		// Fraction of the multiplier ramp covered per second. For example, 40 s gives 0.025, so
 		// val reaches 1 after 40 s of unpaused play.
 		mfSpeed = 1f / mfTimeForMinToMax;

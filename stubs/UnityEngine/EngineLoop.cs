@@ -86,6 +86,7 @@ namespace UnityEngine
 			ForEach("Update");
 			RunInvokes();
 			RunCoroutines();
+			RunStarts();
 			ForEach("LateUpdate");
 			Renderer.UpdateVisibility();
 			RunDestroys();
@@ -383,9 +384,9 @@ namespace UnityEngine
 				map[c] = copy;
 				pairs.Add(new KeyValuePair<Component, Component>(c, copy));
 			}
+			foreach (Component c in go.mComponents) if (!(c is Transform)) ComponentAdded(c);
 			foreach (Transform child in source.mTransform.mChildren)
 				if (!child.mDestroyed) CloneObject(child.gameObject, go.mTransform, map, pairs);
-			foreach (Component c in go.mComponents) if (!(c is Transform)) ComponentAdded(c);
 			return go;
 		}
 

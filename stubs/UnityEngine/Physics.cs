@@ -146,6 +146,8 @@ namespace UnityEngine
 		public bool isKinematic;
 		public bool useGravity = true;
 		public Vector3 centerOfMass;
+		/// <summary>The ground under the wheels last step; zero while in the air.</summary>
+		[NonSerialized] internal Vector3 mGroundNormal;
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
@@ -395,9 +397,10 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Each wheel casts down for radius + suspension against solid colliders of other bodies. Grounded
-		/// wheels hold the body up (its speed into the ground is turned along the ground, so a ramp's rise
-		/// becomes upward speed that launches it), push it along their forward by motor torque less brake
-		/// torque over radius, report rpm from the ground speed, and the body stops turning and settles level.
+		/// wheels hold the body up: on landing its speed into the ground is taken away, while rolling its
+		/// speed turns with the ground, so a ramp's rise becomes upward speed that launches it. They push it
+		/// along their forward by motor torque less brake torque over radius, report rpm from the ground
+		/// speed, and the body stops turning and settles level.
 		/// </summary>
 		static void DriveWheels(Rigidbody rb, float dt)
 		{
@@ -422,11 +425,13 @@ namespace UnityEngine
 				drive += w.motorTorque / w.radius;
 				brake += w.brakeTorque / w.radius;
 			}
-			if (grounded == 0) return;
+			if (grounded == 0) { rb.mGroundNormal = Vector3.zero; return; }
 
 			Vector3 n = normalSum.normalized;
 			Vector3 f = (forwardSum - n * Vector3.Dot(forwardSum, n)).normalized;
 			Vector3 v = rb.velocity;
+			if (rb.mGroundNormal != Vector3.zero) v = Quaternion.FromToRotation(rb.mGroundNormal, n) * v;
+			rb.mGroundNormal = n;
 			float into = Vector3.Dot(v, n);
 			if (into < 0) v -= n * into;
 			if (push > 0) rb.transform.position += n * push;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The plain screen button.
+/// </summary>
+public class NormalGUIButton : GUIButton
+{
+}

@@ -17,9 +17,10 @@ namespace Example
 			{
 				_startPathBG = Piece(name + "Start", 0, null, false),
 				_revivePathBG = Piece(name + "Revive", 0, null, false),
-				// Easy: coins, small cans and a small ramp; medium and hard: bigger ramps, big cans and obstacles.
-				_easyLevelPathBG = Repeat(6, i => Piece(name + "Easy" + i, i % 3 == 2 ? 20 : 0, i % 2 == 1 ? "Fuel1" : null, false)),
-				_mediumLevelPathBG = Repeat(6, i => Piece(name + "Medium" + i, i % 2 == 0 ? 30 : 0, i % 3 == 0 ? "Fuel2" : null, i % 2 == 1)),
+				// Easy: cans, a small and a big ramp, one obstacle; medium and hard: more ramps and obstacles.
+				_easyLevelPathBG = Repeat(6, i => Piece(name + "Easy" + i, i == 1 ? 20 : i == 4 ? 35 : 0,
+					i % 5 == 0 ? "Fuel2" : i == 3 ? "Fuel1" : null, i == 2)),
+				_mediumLevelPathBG = Repeat(6, i => Piece(name + "Medium" + i, i % 2 == 0 ? 35 : 0, i % 3 == 0 ? "Fuel2" : null, i % 2 == 1)),
 				_hardLevelPathBG = Repeat(6, i => Piece(name + "Hard" + i, 35, i % 3 == 0 ? "Fuel2" : null, true))
 			};
 		}

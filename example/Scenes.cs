@@ -244,6 +244,7 @@ namespace Example
 			menu.TimerObject = Text("Timer", menu._dailyBonus, 0, -0.35f).gameObject;
 			menu._popUpObj = Quad("LockedPopUp", t, 0, 0, 1, 1, -1);
 			menu._popUpObj.transform.localScale = Vector3.zero;
+			Text("LockedText", menu._popUpObj.transform, 0, 0, "LOCKED: BUY THIS TRUCK FIRST");
 			TEXTMOVEMENT notice = Obj("Notice", t, 0, -2.4f).AddComponent<TEXTMOVEMENT>();
 			notice._notificationText = Text("NoticeText", notice.transform, 0, 0, "Unlock by completing missions");
 			notice._dummyText = Text("NoticeDummy", notice.transform, 13, 0, "Unlock by completing missions");

@@ -26,7 +26,7 @@ public class FreeCoinScreenHandler : GUIItemsHandler {
 		Init();
 		_coinCollected.text = string.Empty + DataHadler.TotalCoinCollected;
 		// It is placed on the menu circle only when entered from the main menu or missions.
-		if(DataHadler.LastSelectedScreen == PrevScreen.None || DataHadler.LastSelectedScreen == PrevScreen.Mission){
+		if(DataHadler.LastSelectedScreen == PrevScreen.MainMenu || DataHadler.LastSelectedScreen == PrevScreen.Mission){
 			transform.position = CirclePoint.DefaultPosition(14.5f, 2);
 			transform.eulerAngles = new Vector3(0,CirclePoint.DefaultRotation(2),0);
 		}
@@ -45,7 +45,7 @@ public class FreeCoinScreenHandler : GUIItemsHandler {
 				// Cleared here; CameraSettled restores it when the rotation ends.
 				DataHadler.AnimationSettled = false;
 				shInstance.PlayAudio(shInstance.bcNormal,true);
-				if(DataHadler.LastSelectedScreen == PrevScreen.None)
+				if(DataHadler.LastSelectedScreen == PrevScreen.MainMenu)
 				{						
 					// -144 degrees returns to the main menu, +144 to missions and -72 to the shop.
 					// These must match the circle positions.
@@ -111,7 +111,7 @@ public class FreeCoinScreenHandler : GUIItemsHandler {
 				case "BtnBack":
 					DataHadler.AnimationSettled = false;
 					shInstance.PlayAudio(shInstance.bcNormal,true);
-					if(DataHadler.LastSelectedScreen == PrevScreen.None)
+					if(DataHadler.LastSelectedScreen == PrevScreen.MainMenu)
 					{						
 						Animations.Rotate(_Camera.gameObject,_Camera.eulerAngles,_Camera.eulerAngles + new Vector3(0,-144,0),0.8f,0,EaseEffect.easeOutBack,0, false, false, CameraSettled);
 						_ScreenHandler.LoadScreen("MainMenu",true,0.1f);
@@ -149,7 +149,7 @@ public class FreeCoinScreenHandler : GUIItemsHandler {
 				case "BtnShop":
 					DataHadler.AnimationSettled = false;
 					shInstance.PlayAudio(shInstance.bcNormal,true);
-					if(DataHadler.LastSelectedScreen == PrevScreen.None || DataHadler.LastSelectedScreen == PrevScreen.Mission)
+					if(DataHadler.LastSelectedScreen == PrevScreen.MainMenu || DataHadler.LastSelectedScreen == PrevScreen.Mission)
 					{
 						Animations.Rotate(_Camera.gameObject,_Camera.eulerAngles,_Camera.eulerAngles + new Vector3(0,-72,0),0.8f,0,EaseEffect.easeOutBack,0, false, false, CameraSettled);
 						_ScreenHandler.LoadScreen("ShopScreen",true,0.1f);

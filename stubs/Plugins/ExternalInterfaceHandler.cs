@@ -36,25 +36,25 @@ public class ExternalInterfaceHandler
 	{
 		string entry = string.IsNullOrEmpty(requestedId) ? reqType.ToString() : reqType + " " + requestedId;
 		Requests.Add(entry);
-		Console.WriteLine("[native] " + entry);
+		string answer = null;
 		switch (reqType)
 		{
 			case eEXTERNAL_REQ_TYPE.InAppConsumable:
 			case eEXTERNAL_REQ_TYPE.InAppNonConsumable:
-				if (callback != null)
-				{
-					callback(reqType, requestedId, PurchasesPaid ? "true" : "false");
-				}
+				answer = PurchasesPaid ? "true" : "false";
 				break;
 			case eEXTERNAL_REQ_TYPE.Show_Video_Ads:
-				if (callback != null)
-				{
-					callback(reqType, requestedId, "true");
-				}
+				answer = "true";
 				break;
-			case eEXTERNAL_REQ_TYPE.ApplicationQuit:
-				Application.Quit();
-				break;
+		}
+		Console.WriteLine("[native] " + entry + (answer == null ? string.Empty : " -> " + answer));
+		if (reqType == eEXTERNAL_REQ_TYPE.ApplicationQuit)
+		{
+			Application.Quit();
+		}
+		if (answer != null && callback != null)
+		{
+			callback(reqType, requestedId, answer);
 		}
 	}
 }

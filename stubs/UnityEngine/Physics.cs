@@ -407,7 +407,7 @@ namespace UnityEngine
 			WheelCollider[] wheels = rb.GetComponentsInChildren<WheelCollider>()
 				.Where(w => w.enabled && w.gameObject.IsLive && w.attachedRigidbody == rb).ToArray();
 			if (wheels.Length == 0) return;
-			Vector3 normalSum = Vector3.zero, forwardSum = Vector3.zero;
+			Vector3 normalSum = Vector3.zero, forwardSum = Vector3.zero, contactSum = Vector3.zero;
 			float push = 0, drive = 0, brake = 0;
 			int grounded = 0;
 			foreach (WheelCollider w in wheels)
@@ -420,6 +420,7 @@ namespace UnityEngine
 				w.mHit = new WheelHit { point = hit.point, normal = hit.normal, collider = hit.collider };
 				grounded++;
 				normalSum += hit.normal;
+				contactSum += hit.point;
 				forwardSum += w.transform.forward;
 				push = Math.Max(push, w.radius + w.suspensionDistance * 0.5f - hit.distance);
 				drive += w.motorTorque / w.radius;
@@ -448,15 +449,18 @@ namespace UnityEngine
 				if (w.mGrounded) w.mRpm = Vector3.Dot(v, w.transform.forward) / (2 * Mathf.PI * w.radius) * 60f;
 
 			rb.angularVelocity = Vector3.zero;
-			Settle(rb.transform, n, dt);
+			Settle(rb.transform, n, contactSum / grounded, dt);
 		}
 
-		static void Settle(Transform t, Vector3 up, float dt)
+		/// <summary>Turns the body toward the given up, about a point that stays in place (where it touches).</summary>
+		static void Settle(Transform t, Vector3 up, Vector3 pivot, float dt)
 		{
 			Quaternion turn = Quaternion.FromToRotation(t.up, up);
 			float angle = Quaternion.Angle(Quaternion.identity, turn);
 			if (angle < 1e-3f) return;
-			t.rotation = Quaternion.Slerp(Quaternion.identity, turn, Math.Min(1f, SettleRate * dt / angle)) * t.rotation;
+			turn = Quaternion.Slerp(Quaternion.identity, turn, Math.Min(1f, SettleRate * dt / angle));
+			t.position = pivot + turn * (t.position - pivot);
+			t.rotation = turn * t.rotation;
 		}
 
 		/// <summary>A body does not sink into a static solid: it is pushed out and loses its speed into it.</summary>
@@ -477,7 +481,7 @@ namespace UnityEngine
 					if (into > 0) rb.velocity -= normal * into;
 					rb.angularVelocity = Vector3.zero;
 					Vector3 up = Vector3.Dot(rb.transform.up, -normal) >= 0 ? -normal : normal;
-					Settle(rb.transform, up, EngineLoop.FrameTime);
+					Settle(rb.transform, up, shapes[b].Closest(sa.Center), EngineLoop.FrameTime);
 				}
 			}
 			foreach (Collider c in colliders) if (owners[c] == rb) shapes[c] = c.WorldShape();

@@ -166,8 +166,9 @@ namespace UnityEngine
 				{
 					int bit = 1 << r.gameObject.layer;
 					Bounds b = r.bounds;
+					// A renderer scaled to nothing draws nothing.
 					foreach (Camera c in cameras)
-						if ((c.cullingMask & bit) != 0 && c.Sees(b)) { visible = true; break; }
+						if (b.extents != Vector3.zero && (c.cullingMask & bit) != 0 && c.Sees(b)) { visible = true; break; }
 				}
 				if (visible == r.mVisible) continue;
 				r.mVisible = visible;

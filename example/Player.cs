@@ -163,9 +163,9 @@ namespace Example
 			if (CarController.Inctance != null && ScoreHandler.Instance != null)
 			{
 				mOut.WriteLine(string.Format(CultureInfo.InvariantCulture,
-					"run: score {0}, distance {1}m, run coins {2}, fuel {3:F0}%, health {4:F0}%, {5}, {6}",
+					"run: score {0}, distance {1}m, run coins {2}, fuel {3:F0}%, health {4:F0}%, flips {5}, perfect landings {6}, {7}, {8}",
 					ScoreHandler.Instance.Score, (int)ScoreHandler.Instance.DistanceTravel, DataHadler.OneGameCoinCollected,
-					DataHadler.RemainingFuel * 100, DataHadler.TruckHealth * 100,
+					DataHadler.RemainingFuel * 100, DataHadler.TruckHealth * 100, DataHadler.OneGameFlipCount, DataHadler.PerfectLandingCount,
 					CarController.Inctance.IsGrounded ? "on the road" : "in the air", DataHadler.selectedEnvironment));
 			}
 			for (int i = 1; i <= 3; i++)

@@ -127,6 +127,9 @@ public class GameManager : MonoBehaviour
 	#region Restart & Home (pause and game over screens)
 	public void RestartGame(ScreenHandler pScreenHandler)
 	{
+		shInstance.PlayAudio(shInstance.bcNormal,true);
+		BlinkAnimation.Instance.BlinkText("Restart");
+		BlinkAnimation.Instance.PlayAnimation(0.3f);
 		DataHadler.OnGameRestart();
 		// The truck back at its start over the start piece before the score takes its start.
 		CarController.Inctance.ResetCar();
@@ -144,6 +147,7 @@ public class GameManager : MonoBehaviour
 	
 	public void GoHome()
 	{
+		shInstance.PlayAudio(shInstance.bcNormal,true);
 		// Before the reload, while the truck that ResetPowerUpStatus reaches still exists.
 		DataHadler.OnGameRestart();
 		Application.LoadLevel(0);

@@ -44,7 +44,6 @@ public class GameOverScreenHandler : GUIItemsHandler
 	{
 		if (Input.GetKeyDown(KeyCode.Escape) && DataHadler.AnimationSettled)
 		{
-			shInstance.PlayAudio(shInstance.bcNormal, true);
 			GameManager.Instance.GoHome();
 		}
 	}
@@ -56,13 +55,9 @@ public class GameOverScreenHandler : GUIItemsHandler
 			switch (item.name)
 			{
 				case "BtnRestart":
-					shInstance.PlayAudio(shInstance.bcNormal, true);
-					BlinkAnimation.Instance.BlinkText("Restart");
-					BlinkAnimation.Instance.PlayAnimation(0.3f);
 					GameManager.Instance.RestartGame(_ScreenHandler);
 					break;
 				case "BtnHome":
-					shInstance.PlayAudio(shInstance.bcNormal, true);
 					GameManager.Instance.GoHome();
 					break;
 				case "BtnShop":

@@ -36,13 +36,9 @@ public class GamePauseScreenHandler : GUIItemsHandler
 					ResumeGame();
 					break;
 				case "BtnRestart":
-					shInstance.PlayAudio(shInstance.bcNormal, true);
-					BlinkAnimation.Instance.BlinkText("Restart");
-					BlinkAnimation.Instance.PlayAnimation(0.3f);
 					GameManager.Instance.RestartGame(_ScreenHandler);
 					break;
 				case "BtnHome":
-					shInstance.PlayAudio(shInstance.bcNormal, true);
 					GameManager.Instance.GoHome();
 					break;
 			}

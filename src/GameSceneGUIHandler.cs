@@ -627,6 +627,8 @@ public class GameSceneGUIHandler : GUIItemsHandler
                     // Fuel Refill condition reset
                     GameManager.Instance._FuelDownCondition.ResetAnimation();
                     DataHadler.FuelRefillCount += 1;
+                    MissionData.RefuelCountTotal10 += 1;
+                    MissionData.RefuelCountTotal30 += 1;
 
                     DataHadler.SendToGA("Fuel Recharge", string.Empty + DataHadler.FuelRefillCount, string.Empty, string.Empty + DataHadler.FuelRefillAmount);
 

@@ -33,6 +33,7 @@ public class MissionHandler
             MissionData.Die45 = (int)MissionData.DieDistance;
             MissionData.Die32 = (int)MissionData.DieDistance;
             MissionData.Die72 = (int)MissionData.DieDistance;
+            MissionData.DistanceTravel10000 = MissionData.DieDistance;
             MissionData.GamePlayCount5++;
             MissionData.GamePlayCount15++;
             // Totals keep growing across runs, so cumulative goals can be reached over many runs.

@@ -171,6 +171,7 @@ public class MissionScreenHandler : GUIItemsHandler {
 			int maxNo = Missions.MaxNumber();
 			
 			Missions.SetActiveMission(rank,(MissionsText)(maxNo+1));
+			Missions.SkipedMission++;
 			
 			// Rebuilds all three texts from the saved indices, not just this row.
 			SkipMission(rank,Missions.GetActiveMission(rank));

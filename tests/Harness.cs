@@ -9,8 +9,6 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests
 {
 	/// <summary>
@@ -31,17 +29,20 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Called first in a test: in the test runner's context it runs the same test in a fresh context
-		/// and answers true (the caller returns); in the fresh context it answers false (the test goes on).
+		/// Called first in a test: in the test runner's context it runs the same test (with a theory's
+		/// arguments) in a fresh context and answers true (the caller returns); in the fresh context it
+		/// answers false (the test goes on).
 		/// </summary>
-		public static bool Isolated(object test, [CallerMemberName] string name = null)
+		public static bool Isolated(object test, [CallerMemberName] string name = null) { return Isolated(test, null, name); }
+
+		public static bool Isolated(object test, object[] arguments, [CallerMemberName] string name = null)
 		{
 			if (AssemblyLoadContext.GetLoadContext(typeof(Game).Assembly).Name == "fresh game") return false;
 			Fresh context = new Fresh();
 			try
 			{
 				Type type = context.LoadFromAssemblyName(typeof(Game).Assembly.GetName()).GetType(test.GetType().FullName);
-				type.GetMethod(name).Invoke(Activator.CreateInstance(type), null);
+				type.GetMethod(name).Invoke(Activator.CreateInstance(type), arguments);
 			}
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			finally { context.Unload(); }

@@ -1,0 +1,64 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The main menu's service buttons: remove ads, leaderboard, giftiz, quit, cash play.</summary>
+	public class ServicesTests
+	{
+		static MainMenuHandler Menu { get { return (MainMenuHandler)Player.Screens.CurrentScreen; } }
+
+		[Fact]
+		public void RemoveAdsIsRefusedUnpaidAndHidesTheButtonWhenPaid()
+		{
+			if (Game.Isolated(this)) return;
+			Player player = Game.Start();
+			player.Tap("BtnRemoveAds");
+			Assert.Contains("InAppNonConsumable 1", ExternalInterfaceHandler.Instance.Requests);
+			Assert.True(Menu._removeAdsBtn.activeSelf);
+			Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
+			ExternalInterfaceHandler.Instance.PurchasesPaid = true;
+			player.Tap("BtnRemoveAds");
+			Assert.False(Menu._removeAdsBtn.activeSelf);
+			Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+		}
+
+		[Fact]
+		public void LeaderboardIsRequested()
+		{
+			if (Game.Isolated(this)) return;
+			Game.Start().Tap("BtnGC");
+			Assert.Contains("Show_Score 1", ExternalInterfaceHandler.Instance.Requests);
+		}
+
+		[Fact]
+		public void GiftizIsRequested()
+		{
+			if (Game.Isolated(this)) return;
+			Game.Start().Tap("Btngiftiz");
+			Assert.Contains("showGiftiz", ExternalInterfaceHandler.Instance.Requests);
+		}
+
+		[Fact]
+		public void EscapeOnTheMainMenuQuits()
+		{
+			if (Game.Isolated(this)) return;
+			Game.Start().Key("escape");
+			Assert.Contains("ApplicationQuit", ExternalInterfaceHandler.Instance.Requests);
+			Assert.True(EngineLoop.QuitRequested);
+		}
+
+		[Fact]
+		public void CashPlayIsRefusedUnpaid()
+		{
+			if (Game.Isolated(this)) return;
+			Player player = Game.Start();
+			player.Do("tap BtnCashPlay", "wait 3");
+			Assert.Contains("StartSession refused: unpaid", CashPlayHandler.Instance.Requests);
+			Assert.False(DataHadler.isCashplay);
+			Assert.Equal("MainMenu", Game.Screen);
+			Assert.Null(CarController.Inctance);
+		}
+	}
+}

@@ -60,5 +60,22 @@ namespace Tests
 			Assert.Equal("MainMenu", Game.Screen);
 			Assert.Null(CarController.Inctance);
 		}
+
+		[Fact]
+		public void APaidCashSessionPlaysARunAndSubmitsItsScoreWithoutTheReviveScreen()
+		{
+			if (Game.Isolated(this)) return;
+			Player player = Game.Start();
+			CashPlayHandler.Instance.OpenPaidSession();
+			Assert.True(player.Until(() => Game.Screen == "GamePlayGUIScreen", 5));
+			Assert.True(DataHadler.isCashplay);
+			// Back from the background during a cash run, the session is stopped.
+			EngineLoop.SendMessageToAll("OnApplicationPause", false);
+			Assert.Contains("StopSession", CashPlayHandler.Instance.Requests);
+			// The obstacles wreck the truck; the run's score plus 100 a flip and a perfect landing goes to the service.
+			Assert.True(player.Until(() => CashPlayHandler.Instance.SubmittedScores.Count == 1, 40));
+			Assert.Equal(ScoreHandler.Instance.Score + 100 * (DataHadler.OneGameFlipCount + DataHadler.PerfectLandingCount), CashPlayHandler.Instance.SubmittedScores[0]);
+			Assert.Equal("GamePlayGUIScreen", Game.Screen);
+		}
 	}
 }

@@ -17,9 +17,6 @@ namespace UnityEngine
 		/// <summary>The fixed frame time, also the physics step.</summary>
 		public static float FrameTime = 1f / 60f;
 		public static bool QuitRequested;
-		public static List<Exception> Errors = new List<Exception>();
-		/// <summary>Receives Debug.Log output; nothing is printed when no one listens.</summary>
-		public static Action<string> Log;
 
 		internal static int FrameCount;
 		internal static List<GameObject> sObjects = new List<GameObject>();
@@ -57,7 +54,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static void SetScreen(int width, int height) { Screen.mWidth = width; Screen.mHeight = height; }
 		public static void SetMouse(Vector2 position, bool pressed) { Input.mMousePosition = position; Input.mButton = pressed; }
 		public static void PressKey(KeyCode key) { Input.mKeysDown.Add(key); }
 
@@ -66,12 +62,6 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in sBehaviours.ToArray())
 				if (mb.gameObject.IsLive) Call(mb, message, argument, true);
-		}
-
-		public static void Run(float seconds)
-		{
-			int frames = (int)Math.Round(seconds / FrameTime);
-			for (int i = 0; i < frames && !QuitRequested; i++) Frame();
 		}
 
 		public static void Frame()
@@ -228,9 +218,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>An exception in a script is printed and the frame goes on, as in Unity.</summary>
 		internal static void Report(Exception e)
 		{
-			Errors.Add(e);
 			Console.Error.WriteLine("Exception: " + e);
 		}
 
@@ -261,8 +251,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour.Invocation inv in mb.mInvokes.ToArray())
 				{
 					if (inv.Due > Time.time + 1e-4f) continue;
-					if (inv.Rate < 0) mb.mInvokes.Remove(inv);
-					else inv.Due += inv.Rate;
+					inv.Due += inv.Rate;
 					Call(mb, inv.Method);
 				}
 			}
@@ -446,7 +435,6 @@ namespace UnityEngine
 		#region Scenes
 		internal static void LoadLevel(int index) { sLevelToLoad = index; }
 		internal static int SceneIndex(string name) { return sScenes.FindIndex(s => s.Key == name); }
-		internal static string SceneName(int index) { return sScenes[index].Key; }
 
 		internal static AsyncOperation LoadLevelAdditiveAsync(string name)
 		{
@@ -460,7 +448,6 @@ namespace UnityEngine
 			sDeferDepth++;
 			try { sScenes[index].Value(); }
 			finally { sDeferDepth--; }
-			Application.mLoadedLevel = index;
 			FlushDeferred();
 		}
 

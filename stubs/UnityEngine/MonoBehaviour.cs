@@ -71,27 +71,10 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)GetType().GetMethod(methodName,
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-				.Invoke(this, null));
-		}
-
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			foreach (Coroutine c in mCoroutines) c.mDone = true;
 			mCoroutines.Clear();
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) { routine.mDone = true; mCoroutines.Remove(routine); }
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			mInvokes.Add(new Invocation { Method = methodName, Due = Time.time + time, Rate = -1 });
 		}
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -99,8 +82,5 @@ namespace UnityEngine
 			mInvokes.Add(new Invocation { Method = methodName, Due = Time.time + time, Rate = repeatRate });
 		}
 
-		public void CancelInvoke() { mInvokes.Clear(); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -49,7 +49,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) EngineLoop.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj) EngineLoop.DestroyNow(obj); }
 
 		public static Object Instantiate(Object original)
 		{
@@ -80,10 +79,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-		}
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return FindObjectsOfType<T>().FirstOrDefault();
 		}
 	}
 
@@ -203,11 +198,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return EngineLoop.LiveObjects().FirstOrDefault(g => g.mTag == tag);
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return EngineLoop.LiveObjects().Where(g => g.mTag == tag).ToArray();
 		}
 	}
 

@@ -90,11 +90,7 @@ namespace UnityEngine
 	/// <summary>Its shape is the box of its transform.</summary>
 	public class MeshCollider : Collider { }
 
-	public struct WheelHit
-	{
-		public Vector3 point, normal;
-		public Collider collider;
-	}
+	public struct WheelHit { }
 
 	/// <summary>Casts down for radius + suspension each step; see Physics.DriveWheels.</summary>
 	public class WheelCollider : Collider
@@ -106,11 +102,9 @@ namespace UnityEngine
 		public float steerAngle;
 		[NonSerialized] internal float mRpm;
 		[NonSerialized] internal bool mGrounded;
-		[NonSerialized] internal WheelHit mHit;
 
 		public float rpm { get { return mRpm; } }
 		public bool isGrounded { get { return mGrounded; } }
-		public bool GetGroundHit(out WheelHit hit) { hit = mHit; return mGrounded; }
 	}
 
 	public struct RaycastHit
@@ -118,8 +112,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct ContactPoint
@@ -132,10 +124,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Rigidbody : Component
@@ -144,7 +132,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public Vector3 centerOfMass;
 		/// <summary>The ground under the wheels last step; zero while in the air.</summary>
 		[NonSerialized] internal Vector3 mGroundNormal;
@@ -180,7 +167,6 @@ namespace UnityEngine
 			sIgnored[layer1, layer2] = ignore;
 			sIgnored[layer2, layer1] = ignore;
 		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return sIgnored[layer1, layer2]; }
 
 		#region Queries
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
@@ -367,11 +353,9 @@ namespace UnityEngine
 
 		static Collision Contact(Collider self, Collider other, Vector3 point, Vector3 normal)
 		{
-			Rigidbody a = self.attachedRigidbody, b = other.attachedRigidbody;
 			return new Collision
 			{
 				collider = other,
-				relativeVelocity = (a == null ? Vector3.zero : a.velocity) - (b == null ? Vector3.zero : b.velocity),
 				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } }
 			};
 		}
@@ -388,7 +372,7 @@ namespace UnityEngine
 		static void Move(Rigidbody rb, float dt)
 		{
 			Transform t = rb.transform;
-			if (rb.useGravity) rb.velocity += gravity * dt;
+			rb.velocity += gravity * dt;
 			DriveWheels(rb, dt);
 			t.position += rb.velocity * dt;
 			float w = rb.angularVelocity.magnitude;
@@ -417,7 +401,6 @@ namespace UnityEngine
 				RaycastHit hit;
 				w.mGrounded = Cast(origin, down, reach, c => IsStaticSolid(c) && c.attachedRigidbody != rb && !sIgnored[w.gameObject.layer, c.gameObject.layer], out hit);
 				if (!w.mGrounded) continue;
-				w.mHit = new WheelHit { point = hit.point, normal = hit.normal, collider = hit.collider };
 				grounded++;
 				normalSum += hit.normal;
 				contactSum += hit.point;

@@ -49,42 +49,23 @@ namespace UnityEngine
 		public Matrix4x4 transform;
 	}
 
+	/// <summary>A placeholder mesh: only its bounds, a unit cube unless combined from others.</summary>
 	public class Mesh : Object
 	{
-		Vector3[] mVertices = new Vector3[0];
 		Bounds mBounds = new Bounds(Vector3.zero, Vector3.one);
 
-		public Vector3[] vertices
-		{
-			get { return (Vector3[])mVertices.Clone(); }
-			set { mVertices = (Vector3[])value.Clone(); RecalculateBounds(); }
-		}
-		/// <summary>A mesh without vertices stands for a unit cube.</summary>
 		public Bounds bounds { get { return mBounds; } set { mBounds = value; } }
-
-		public void RecalculateBounds()
-		{
-			if (mVertices.Length == 0) return;
-			Bounds b = new Bounds(mVertices[0], Vector3.zero);
-			foreach (Vector3 v in mVertices) b.Encapsulate(v);
-			mBounds = b;
-		}
 
 		public void CombineMeshes(CombineInstance[] combine)
 		{
-			List<Vector3> all = new List<Vector3>();
 			bool any = false;
-			Bounds b = new Bounds();
 			foreach (CombineInstance c in combine)
 			{
 				if (c.mesh == null) continue;
 				Bounds part = c.mesh.bounds.Transformed(c.transform);
-				if (any) b.Encapsulate(part); else b = part;
+				if (any) mBounds.Encapsulate(part); else mBounds = part;
 				any = true;
-				foreach (Vector3 v in c.mesh.mVertices) all.Add(c.transform.MultiplyPoint3x4(v));
 			}
-			mVertices = all.ToArray();
-			if (any) mBounds = b;
 		}
 
 		public void Optimize() { }
@@ -179,10 +160,7 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5f;
-	}
+	public class TrailRenderer : Renderer { }
 
 	public class ParticleRenderer : Renderer { }
 
@@ -206,7 +184,6 @@ namespace UnityEngine
 	{
 		public int cullingMask = -1;
 		public float intensity = 1f;
-		public Color color = Color.white;
 	}
 
 	public class Camera : Behaviour
@@ -218,7 +195,6 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public float depth;
 		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 
 		public float aspect { get { return Screen.width / (float)Screen.height; } }
 
@@ -283,10 +259,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		[NonSerialized] bool mPlaying;
-		public bool isPlaying { get { return mPlaying; } }
-		public void Play() { mPlaying = true; }
-		public void Stop() { mPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class ParticleEmitter : Component
@@ -301,10 +275,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool loop;
-		[NonSerialized] bool mPlaying;
-		public bool isPlaying { get { return mPlaying; } }
-		public void Play() { mPlaying = clip != null; }
-		public void Stop() { mPlaying = false; }
+		public void Play() { }
 	}
 }

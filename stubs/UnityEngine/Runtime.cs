@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float time { get { return mTime; } }
 		public static float deltaTime { get { return EngineLoop.FrameTime; } }
 		public static float fixedDeltaTime { get { return EngineLoop.FrameTime; } }
-		public static int frameCount { get { return EngineLoop.FrameCount; } }
 	}
 
 	public static class Screen
@@ -89,9 +88,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { EngineLoop.Log?.Invoke(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
+		/// <summary>The device's log is not kept.</summary>
+		public static void Log(object message) { }
 	}
 
 	/// <summary>Kept in memory for the life of the process.</summary>
@@ -108,10 +106,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { sValues[key] = value; }
 		public static void SetFloat(string key, float value) { sValues[key] = value; }
 		public static void SetString(string key, string value) { sValues[key] = value; }
-		public static bool HasKey(string key) { return sValues.ContainsKey(key); }
 		public static void DeleteKey(string key) { sValues.Remove(key); }
-		public static void DeleteAll() { sValues.Clear(); }
-		public static void Save() { }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -119,17 +114,12 @@ namespace UnityEngine
 		internal int mScene, mFrames;
 		internal float mProgress;
 		public float progress { get { return mProgress; } }
-		public bool isDone { get { return mProgress >= 1f; } }
 	}
 
 	public static class Application
 	{
-		internal static int mLoadedLevel = -1;
-		public static int loadedLevel { get { return mLoadedLevel; } }
-
 		/// <summary>At the end of the frame every object not kept by DontDestroyOnLoad goes, then the scene is built.</summary>
 		public static void LoadLevel(int index) { EngineLoop.LoadLevel(index); }
-		public static void LoadLevel(string name) { EngineLoop.LoadLevel(EngineLoop.SceneIndex(name)); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineLoop.LoadLevelAdditiveAsync(name); }
 		public static void Quit() { EngineLoop.QuitRequested = true; }
 	}

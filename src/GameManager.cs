@@ -148,8 +148,10 @@ public class GameManager : MonoBehaviour
 	public void GoHome()
 	{
 		shInstance.PlayAudio(shInstance.bcNormal,true);
-		// Before the reload, while the truck that ResetPowerUpStatus reaches still exists.
+		// Before the reload, while the truck that ResetPowerUpStatus and the resets reach still exists.
 		DataHadler.OnGameRestart();
+		FuelHandler.Instance.ResetFuel();
+		CarDamageHandler.Instance.ResetCarHealth();
 		Application.LoadLevel(0);
 	}
 	#endregion

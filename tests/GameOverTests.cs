@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void HomeGoesBackToTheMainMenu()
+		public void HomeGoesBackToTheMainMenuAndTheNextRunStartsClean()
 		{
 			if (Game.Isolated(this)) return;
 			Player player = Game.Start();
@@ -64,6 +64,7 @@ namespace Tests
 			Assert.True(player.Until(() => Game.Screen == "MainMenu", 8));
 			player.Wait(1);
 			Assert.Equal(coins.ToString(), Game.Text("Coins"));
+			EndOfRun.AssertCleanRun(player, EndOfRun.Play(player));
 		}
 
 		[Fact]

@@ -52,7 +52,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void HomeReloadsToTheMainMenuAndKeepsTheCoins()
+		public void HomeReloadsToTheMainMenuKeepsTheCoinsAndTheNextRunStartsClean()
 		{
 			if (Game.Isolated(this)) return;
 			Player player = Game.Start();
@@ -67,6 +67,7 @@ namespace Tests
 			player.Wait(1);
 			Assert.Equal(coins, DataHadler.TotalCoinCollected);
 			Assert.Equal(coins.ToString(), Game.Text("Coins"));
+			EndOfRun.AssertCleanRun(player, EndOfRun.Play(player));
 		}
 	}
 }

@@ -100,6 +100,7 @@ public class SettingHandler : GUIItemsHandler
                         {
                             DataHadler.Inverted = 0;
                         }
+                        InputHandler.Inverted();
                         SetControleBtn();
                         break;
                     case "BtnNotification":

@@ -31,6 +31,11 @@ namespace Tests
 			player.Tap("BtnControle");
 			Assert.Equal(0, DataHadler.Inverted);
 			Assert.True(Settings._normal.activeSelf);
+			// Inverted again, a touch on the left pad of the next run steers as the right one does.
+			player.Do("tap BtnControle", "tap BtnBack", "wait 1.5");
+			EndOfRun.PlayPastIntro(player);
+			player.Do("hold left 0.2");
+			Assert.True(InputHandler.GetInput > 0.5f, "input " + InputHandler.GetInput);
 		}
 
 		[Fact]

@@ -105,6 +105,8 @@ public class GameOverScreenHandler : GUIItemsHandler
 			if (PlayerPrefs.GetString("Mission" + Missions.GetActiveMission(rank)) == "Done")
 			{
 				Missions.SetActiveMission(rank, (MissionsText)(Missions.MaxNumber() + 1));
+				// Running at once, as the main menu marks its three, for a run that Restart starts.
+				Missions.SetMissionStatus(Missions.GetActiveMission(rank), 1);
 				DataHadler.MisssionBonusCount++;
 			}
 		}

@@ -44,13 +44,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RestartStartsACleanRun()
+		public void RestartStartsACleanRunWhereAMissionBroughtInCounts()
 		{
 			if (Game.Isolated(this)) return;
 			Player player = Game.Start();
+			// With mission 4 in the third row, the run's missions 0 and 1 give way to 5 (the head start) and 6.
+			Missions.SetActiveMission(3, (MissionsText)4);
+			DataHadler.TotalCoinCollected = 500;
 			Vector3 start = EndOfRun.PlayToGameOver(player);
+			Assert.Equal("USE THE HEAD START", Game.Text("Mission1"));
 			player.Tap("BtnRestart");
 			EndOfRun.AssertCleanRun(player, start);
+			player.Tap("BtnBoost");
+			Assert.True(MissionData.HeadStartUsed);
 		}
 
 		[Fact]

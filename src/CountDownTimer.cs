@@ -3,7 +3,7 @@ using System;
 
 /// <summary>
 /// Counts a span down from the time stored under PlayerPrefs "StartTime" (the start of the
-/// running daily-bonus wait; with none stored the whole span is left), shows what is left as
+/// running daily-bonus wait; with none stored, before the first crate, nothing is left), shows what is left as
 /// hh:mm:ss in the object's TextMesh, and calls back once at zero.
 /// </summary>
 public class CountDownTimer : MonoBehaviour
@@ -27,7 +27,7 @@ public class CountDownTimer : MonoBehaviour
 		if (mbDone)
 		{ return; }
 
-		TimeSpan remaining = mSpan;
+		TimeSpan remaining = TimeSpan.Zero;
 		string startTime = PlayerPrefs.GetString("StartTime");
 		if (startTime != string.Empty)
 		{ remaining = mSpan - (DateTime.Now - DateTime.Parse(startTime)); }

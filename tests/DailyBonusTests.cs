@@ -14,6 +14,8 @@ namespace Tests
 		{
 			if (Game.Isolated(this)) return;
 			Player player = Game.Start();
+			// A first launch: the first crate is ready, so nothing is left to wait.
+			Assert.Equal("00:00:00", Game.Text("Timer"));
 			PlayerPrefs.SetString("StartTime", string.Empty + DateTime.Now.AddHours(-1));
 			DataHadler.EnableDailyBonus = "false";
 			player.Do("tap BtnDailyBonus", "wait 1.5");

@@ -238,7 +238,6 @@ namespace Example
 			menu._Btngiftiz = Button("Btngiftiz", t, 4.3f, -0.2f);
 			menu._playCashBtn = Button("BtnCashPlay", t, 4.3f, -1.1f);
 			menu._playBtn = Button("BtnPlay", t, 0, -3.1f);
-			Button("BtnCarBuy", t, -2.5f, -3.1f);
 			menu._PrevButton = Button("BtnUp", t, -1.2f, 2.6f);
 			menu._NextButton = Button("BtnDown", t, 1.2f, 2.6f);
 			menu.TimerObject = Text("Timer", menu._dailyBonus, 0, -0.35f).gameObject;
@@ -276,6 +275,9 @@ namespace Example
 				menu._DamageResistanceBar[i] = Stat(p, "Damage", -1.4f, out menu._DamageResistanceBtn[i], out menu._damageCostText[i]);
 				menu._ScoreMultiplierBar[i] = Stat(p, "Score", -2.1f, out menu._ScoreMultiplierBtn[i], out menu._scoreMultiplierCostText[i]);
 				menu._lockObject[i] = Quad("Lock", p, 0, -1, 4, 3, -0.5f);
+				// The trucks with a price are bought from their lock; the others unlock through missions.
+				if ((CarType)i == CarType.BigRedBeast || (CarType)i == CarType.WhiteRhino || (CarType)i == CarType.GreenNinja)
+					Button("BtnCarBuy", menu._lockObject[i].transform, -0.25f, -0.35f, 0.35f, 0.2f);
 			}
 		}
 

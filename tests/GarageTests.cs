@@ -41,6 +41,7 @@ namespace Tests
 			player.Do("tap BtnUp", "wait 1.2", "tap BtnCarBuy", "wait 0.5");
 			Assert.Equal("On", InitialCarProperties.GetCurCarStatus(CarType.GreenNinja));
 			Assert.False(Menu._lockObject[(int)CarType.GreenNinja].activeSelf);
+			Assert.Null(Player.ScreenPointOf("BtnCarBuy"));
 			Assert.Equal(0, DataHadler.TotalCoinCollected);
 			Assert.Equal("0", Game.Text("Coins"));
 
@@ -80,7 +81,10 @@ namespace Tests
 		{
 			if (Game.Isolated(this)) return;
 			Player player = Game.Start();
-			player.Do("tap BtnUp", "wait 1.2", "tap BtnPlay", "wait 0.5");
+			// The BluePet unlocks through missions: no buy button.
+			player.Do("tap BtnDown", "wait 1.2", "tap BtnDown", "wait 1.2");
+			Assert.Null(Player.ScreenPointOf("BtnCarBuy"));
+			player.Do("tap BtnPlay", "wait 0.5");
 			Assert.True(Menu._popUpObj.transform.localScale.x > 0.5f);
 			player.Wait(3);
 			Assert.Equal("MainMenu", Game.Screen);

@@ -3,8 +3,8 @@ using System;
 
 /// <summary>
 /// Counts a span down from the time stored under PlayerPrefs "StartTime" (the start of the
-/// running daily-bonus wait; with none stored, before the first crate, nothing is left), shows what is left as
-/// hh:mm:ss in the object's TextMesh, and calls back once at zero.
+/// running daily-bonus wait; with none stored, before the first crate, nothing is left), shows
+/// what is left as hh:mm:ss in the object's TextMesh, and calls back once at zero.
 /// </summary>
 public class CountDownTimer : MonoBehaviour
 {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -151,6 +152,29 @@ namespace Tests
 				player.Wait(2);
 			}
 			Assert.Equal(60, ScoreHandler.Instance.Score);
+		}
+
+		/// <summary>A road piece's scenery is drawn as one mesh on its own object, made of its hidden parts where they
+		/// stand, wherever the piece is laid; a copy of combined scenery combines again.</summary>
+		[Fact]
+		public void SceneryIsDrawnAsOneMeshOfItsPartsWhereTheyStand()
+		{
+			if (Game.Isolated(this)) return;
+			Player player = Game.Start().Play();
+			player.Wait(4);
+			GameObject laid = Object.FindObjectsOfType<MeshCombination>()[0].gameObject;
+			GameObject copy = (GameObject)Object.Instantiate(laid, new Vector3(100, 3, 4), Quaternion.identity);
+			copy.transform.localScale = Vector3.one * 2;
+			player.Step();
+			foreach (GameObject scenery in new[] { laid, copy })
+			{
+				Renderer[] parts = scenery.GetComponentsInChildren<Renderer>().Where(r => r.gameObject != scenery).ToArray();
+				Bounds expected = parts[0].bounds;
+				foreach (Renderer part in parts) { expected.Encapsulate(part.bounds); Assert.False(part.enabled); }
+				Assert.True(scenery.renderer.enabled);
+				Assert.True((expected.center - scenery.renderer.bounds.center).magnitude < 0.01f);
+				Assert.True((expected.size - scenery.renderer.bounds.size).magnitude < 0.01f);
+			}
 		}
 	}
 }

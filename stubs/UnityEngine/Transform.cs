@@ -45,6 +45,17 @@ namespace UnityEngine
 			}
 		}
 
+		public Matrix4x4 worldToLocalMatrix
+		{
+			get
+			{
+				Quaternion inverse = Quaternion.Inverse(mLocalRotation);
+				Matrix4x4 local = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1 / mLocalScale.x, 1 / mLocalScale.y, 1 / mLocalScale.z))
+					* Matrix4x4.TRS(inverse * -mLocalPosition, inverse, Vector3.one);
+				return mParent == null ? local : local * mParent.worldToLocalMatrix;
+			}
+		}
+
 		/// <summary>Keeps the world position, rotation and scale, as assigning parent does in Unity.</summary>
 		public Transform parent
 		{

@@ -190,6 +190,7 @@ public class MissionScreenHandler : GUIItemsHandler {
 		else
 		{
 			// With too few coins nothing is charged and the camera turns to the shop.
+			DataHadler.AnimationSettled = false;
 			shInstance.PlayAudio(shInstance.bcInsufficientCoins,true);
 			Animations.Rotate(_Camera.gameObject,_Camera.eulerAngles,_Camera.eulerAngles+new Vector3(0,-216f,0),0.8f,0,EaseEffect.easeOutBack,0,false,false,CameraSettled);
 			_ScreenHandler.LoadScreen("ShopScreen",true,0.2f);

@@ -49,8 +49,11 @@ namespace Tests
 		{
 			if (Game.Isolated(this)) return;
 			Player player = OpenMissions(2499);
-			player.Do("tap BtnSkip1", "wait 1.5");
+			float shop = Player.Screens._GUICamera.transform.eulerAngles.y - 216;
+			// The back key during the camera's turn is ignored.
+			player.Do("tap BtnSkip1", "key escape", "wait 1.5");
 			Assert.Equal("ShopScreen", Game.Screen);
+			Assert.InRange((Player.Screens._GUICamera.transform.eulerAngles.y - shop + 720.5f) % 360, 0, 1);
 			Assert.Equal(2499, DataHadler.TotalCoinCollected);
 			Assert.Equal(0, Missions.GetActiveMission(1));
 		}

@@ -351,10 +351,11 @@ public class MainMenuHandler : GUIItemsHandler
         }
         else
         {
+            // Cleared so that no other input acts while the camera turns to the shop, as on the
+            // upgrade path. CameraSettled restores it.
+            DataHadler.AnimationSettled = false;
             shInstance.PlayAudio(shInstance.bcInsufficientCoins,true);
-            // No callback is passed, so AnimationSettled keeps its value here. The upgrade path
-            // instead clears it and relies on CameraSettled.
-            Animations.Rotate(_Camera.gameObject, _Camera.eulerAngles, _Camera.eulerAngles + (Vector3.up * 720 / 10), 0.8f, 0, EaseEffect.easeOutBack, 0, false, false, null);
+            Animations.Rotate(_Camera.gameObject, _Camera.eulerAngles, _Camera.eulerAngles + (Vector3.up * 720 / 10), 0.8f, 0, EaseEffect.easeOutBack, 0, false, false, CameraSettled);
             _ScreenHandler.LoadScreen("ShopScreen", true, 0.8f);
         }
     }

@@ -45,8 +45,10 @@ namespace Tests
 			Assert.Equal(0, DataHadler.TotalCoinCollected);
 			Assert.Equal("0", Game.Text("Coins"));
 
-			player.Do("tap BtnUp", "wait 1.2", "tap BtnCarBuy", "wait 1.5");
+			// The back key is ignored during the camera's turn to the shop.
+			player.Do("tap BtnUp", "wait 1.2", "tap BtnCarBuy", "key escape", "wait 1.5");
 			Assert.Equal("ShopScreen", Game.Screen);
+			Assert.False(EngineLoop.QuitRequested);
 			Assert.Equal("Off", InitialCarProperties.GetCurCarStatus(CarType.WhiteRhino));
 			Assert.Equal(0, DataHadler.TotalCoinCollected);
 		}

@@ -253,6 +253,10 @@ namespace Tests
 			Assert.True(player.Until(() => Game.Screen == "ShopScreen", 2));
 			Assert.Equal(199, DataHadler.TotalCoinCollected);
 			Assert.True(DataHadler.GamePause);
+			// On to free coins; the back key there goes back to the run, which goes on.
+			player.Do("wait 1.5", "tap BtnFreecoins", "wait 1.5", "key escape", "wait 1");
+			Assert.Equal("GamePlayGUIScreen", Game.Screen);
+			Assert.False(DataHadler.GamePause);
 		}
 
 		[Fact]

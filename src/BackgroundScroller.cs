@@ -34,7 +34,7 @@ public class BackgroundScroller : MonoBehaviour
 	{
 		if (!DataHadler.GameOver && !DataHadler.GamePause)
 		{
-			val += _Car.velocity.x * _ScrollingSpeed * Time.fixedDeltaTime;
+			val += _Car.velocity.x * _ScrollingSpeed * Time.deltaTime;
 			// Wraps the offset back to zero after one full texture width.
 			if (val >= 1)
 			{

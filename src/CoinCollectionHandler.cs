@@ -32,7 +32,7 @@ public class CoinCollectionHandler : MonoBehaviour
 	{
 		mtrail.enabled = false;
 		msphereCollider.enabled = false;
-		mRotationVector = Vector3.forward *mfRotationSpeed * Time.deltaTime;
+		mRotationVector = Vector3.forward *mfRotationSpeed;
 		enabled = false;
 	}
 	#endregion
@@ -40,7 +40,7 @@ public class CoinCollectionHandler : MonoBehaviour
 	#region Do Every Frame
 	void Update ()
 	{
-		mCollider.Rotate(mRotationVector);
+		mCollider.Rotate(mRotationVector * Time.deltaTime);
 		if(moveCollider)
 		{
 			if(mfTime < mfdelay)

@@ -68,7 +68,7 @@ public class FakeCarMovement : MonoBehaviour {
 				}
 			}
 			
-			if(Input.GetMouseButtonUp(0))
+			if(Input.GetMouseButtonUp(0) && start)
 			{
 				start = false;					
 				// A long enough release starts a 15-degree-per-frame roll and locks touch and the

@@ -36,7 +36,7 @@ public class FuelCollectionHandler : MonoBehaviour
 	{
 		msphereCollider.enabled = false;
 		mtrail.enabled = false;
-		mRotationVector = Vector3.up *mfRotationSpeed * Time.deltaTime;
+		mRotationVector = Vector3.up *mfRotationSpeed;
 		enabled = false;
 	}
 	#endregion
@@ -44,7 +44,7 @@ public class FuelCollectionHandler : MonoBehaviour
 	#region Do Every Frame
 	void Update ()
 	{
-		mCollider.Rotate(mRotationVector);
+		mCollider.Rotate(mRotationVector * Time.deltaTime);
 		if(moveCollider)
 		{
 			if(mfTime < mfdelay)

@@ -360,7 +360,7 @@ public class GameSceneGUIHandler : GUIItemsHandler
             }
             else if (DataHadler.RemainingFuel > mfFuelIndicatVal && enableFuelIndicator)
             {
-                Animations.StopAnimation(_FuelReFillAmount);
+                Animations.StopAnimation(_LowFuel);
                 enableFuelIndicator = false;
 
                 _FuelReFillAmount.layer = 14;
@@ -372,7 +372,7 @@ public class GameSceneGUIHandler : GUIItemsHandler
             }
             else if (DataHadler.RemainingFuel < mfFuelIndicatVal && DataHadler.TruckDamaged && enableFuelIndicator)
             {
-                Animations.StopAnimation(_FuelReFillAmount);
+                Animations.StopAnimation(_LowFuel);
                 enableFuelIndicator = false;
 
                 _FuelReFillAmount.layer = 14;
@@ -875,7 +875,7 @@ public class GameSceneGUIHandler : GUIItemsHandler
 
         _coinMultipierImage.renderer.sharedMaterial = _sharedMaterial;
 
-        _boostButton.renderer.sharedMaterial = _sharedMaterial;
+        _coinMultipierBtn.renderer.sharedMaterial = _sharedMaterial;
 
         _coinImageBoost.renderer.sharedMaterial = _sharedMaterial;
         _coinImageMagnet.renderer.sharedMaterial = _sharedMaterial;

@@ -16,7 +16,7 @@ public class MarqueeHandler {
 	/// Scrolls only when the text is longer than length characters, after a 1.5 second pause.
 	/// </summary>
 	public static IEnumerator TextMovement(GameObject textObj,GameObject dummyObj,Vector3 pos,string marqueeText,int length,float offset){
-		if(marqueeText.Length<length)
+		if(marqueeText.Length<=length)
 			dummyObj.renderer.enabled=false;
 		else
 			dummyObj.renderer.enabled=true;

@@ -83,7 +83,7 @@ public class CameraFallow : MonoBehaviour
 			{
 				// Height is divided by 1.8 and z pulls back by the car's height, e.g. car at y 9
 				// puts camera at y 5 and z -9 before the offset.
-				Vector3 vec = new Vector3(_TargetObject.position.x , _TargetObject.position.y/ 1.8f, -Mathf.Abs(_TargetObject.position.y/1f)) + new Vector3(_CameraOffset.x, _CameraOffset.y, _CameraOffset.z);
+				Vector3 vec = new Vector3(_TargetObject.position.x , _TargetObject.position.y/ 1.8f, -Mathf.Abs(_TargetObject.position.y)) + _CameraOffset;
 				mprevPosition = vec;
 				mcurrentObject.position = vec;
 			}

@@ -87,7 +87,7 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
-		mlayer.value = mlayer.value = 1 << 10;
+		mlayer.value = 1 << 10;
 		mScrCountRotation = CountRotation.Instance;
 		mScrCarPropInstance = new CarProperty();
 		mRigidbody = rigidbody;
@@ -292,11 +292,11 @@ public class CarController : MonoBehaviour
 				// (right.y above 0.6) spins toward +z, anything else toward -z.
 				if(mTruck.right.y > 0.6f)
 				{
-					mRigidbody.angularVelocity = Vector3.forward * (float)0.5f;
+					mRigidbody.angularVelocity = Vector3.forward * 0.5f;
 				}
 				else
 				{
-					mRigidbody.angularVelocity = -Vector3.forward * (float)0.5f;
+					mRigidbody.angularVelocity = -Vector3.forward * 0.5f;
 				}
 				
 			}
@@ -318,7 +318,7 @@ public class CarController : MonoBehaviour
 				CameraCanBeShake = false;
 				// Only drops from at least MaxCarHeight give shake, boost and the perfect-landing
 				// check.
-				if(CameraFallow._CameraFallow.MaxDistance >= CameraShake._CameraShake.MaxCarHeight/1f)
+				if(CameraFallow._CameraFallow.MaxDistance >= CameraShake._CameraShake.MaxCarHeight)
 				{
 					shInstance.PlayAudio(shInstance.gpIntroSound, true);
                     CarDamageHandler.Instance.GroundEffectParticle.Play();

@@ -29,8 +29,8 @@ public class CountRotation : MonoBehaviour
 	{
 		shInstance = SoundHandler.Instance;
 		// Scaled from a 1024×768 layout, so at 2048×1536 the target is (9, 8, 0).
-		mfinalPosition = new Vector3(4.5f * ((float)Screen.width/1024f),4f * ((float)Screen.height/768f),0f);
-		_flipScorText.transform.localScale = new Vector3(_flipScorText.transform.localScale.x * ((float)Screen.width/1024f),_flipScorText.transform.localScale.y * ((float)Screen.height/768f),_flipScorText.transform.localScale.z);
+		mfinalPosition = new Vector3(4.5f * (Screen.width/1024f),4f * (Screen.height/768f),0f);
+		_flipScorText.transform.localScale = new Vector3(_flipScorText.transform.localScale.x * (Screen.width/1024f),_flipScorText.transform.localScale.y * (Screen.height/768f),_flipScorText.transform.localScale.z);
 		camera = GameObject.Find("ScreenManager").GetComponent<ScreenHandler>()._GUICamera;
 		mScoretextRenderer = _flipScorText.GetComponent<Renderer>();
 		ScortextMaterial = _flipScorText.GetComponent<Renderer>().material;

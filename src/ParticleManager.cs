@@ -93,7 +93,7 @@ public class ParticleManager : MonoBehaviour
 
     public void DailyBonus(Vector3 pGeneratePosition)
     {
-        GameObject daily = Instantiate(_DailyBonus, new Vector3(pGeneratePosition.x, pGeneratePosition.y, pGeneratePosition.z), _DailyBonus.transform.rotation) as GameObject;
+        GameObject daily = Instantiate(_DailyBonus, pGeneratePosition, _DailyBonus.transform.rotation) as GameObject;
         // Scales with screen height against a 768 base, e.g. 1536 pixels high gives scale 2.
         daily.transform.localScale = new Vector3(Screen.height / 768f, Screen.height / 768f, Screen.height / 768f);
     }

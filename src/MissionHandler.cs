@@ -171,7 +171,7 @@ public class MissionHandler
                 }
                 break;
             case 5:
-                if (MissionData.HeadStartUsed == true)
+                if (MissionData.HeadStartUsed)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);
@@ -235,7 +235,7 @@ public class MissionHandler
                 }
                 break;
             case 14:
-                if (MissionData.MagnetUsed == true)
+                if (MissionData.MagnetUsed)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);
@@ -258,7 +258,7 @@ public class MissionHandler
                 }
                 break;
             case 17:
-                if (MissionData.RefuelFirstTime == true)
+                if (MissionData.RefuelFirstTime)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);
@@ -281,7 +281,7 @@ public class MissionHandler
                 }
                 break;
             case 20:
-                if (MissionData.CoinDoublerUsed == true)
+                if (MissionData.CoinDoublerUsed)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);
@@ -354,7 +354,7 @@ public class MissionHandler
                 }
                 break;
             case 30:
-                if (MissionData.CollectDailyBonus == true)
+                if (MissionData.CollectDailyBonus)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);
@@ -368,7 +368,7 @@ public class MissionHandler
                 }
                 break;
             case 32:
-                if (MissionData.FuelEndDie == true)
+                if (MissionData.FuelEndDie)
                 {
                    PlayerPrefs.SetString("Mission" + pMission, "Done");
                     Missions.SetMissionStatus(pMission, DroneStatus.Collected);

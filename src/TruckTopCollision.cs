@@ -7,7 +7,7 @@ public class TruckTopCollision : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter()
 	{
-		if (DataHadler.GameOver == false) 
+		if (!DataHadler.GameOver) 
 		{			
 			DataHadler.TruckHealth = 0f;
 			DataHadler.TruckDamaged = true;

@@ -16,7 +16,7 @@ public class InputHandler : MonoBehaviour
     GameObject mObCurSelectedObj;
     static int miDir;
     static bool mbTouchEnable;
-    float val1, val2;
+    float mfLeftRamp, mfRightRamp;
     static bool mbInverted;
 
     public CarController carinstance;
@@ -54,7 +54,7 @@ public class InputHandler : MonoBehaviour
                 {
                     mbTouchEnable = true;
 
-                    if (mbInverted==false)
+                    if (!mbInverted)
                     {
                         // The left half steers toward -1; inverted mode swaps the halves.
                         if (Input.mousePosition.x < Screen.width / 2)
@@ -62,26 +62,26 @@ public class InputHandler : MonoBehaviour
                             // The ramp grows at 1.5 per second, which is 0.025 per frame at 60
                             // fps. Lerp clamps at 1, so steering reaches full strength after about
                             // 0.67 s.
-                            val1 = Mathf.MoveTowards(val1, 1.3f, (mfTouchSenstivity * Time.deltaTime));
-                            mfTouchValue = Mathf.Lerp(mfTouchValue, -1, val1);
+                            mfLeftRamp = Mathf.MoveTowards(mfLeftRamp, 1.3f, (mfTouchSenstivity * Time.deltaTime));
+                            mfTouchValue = Mathf.Lerp(mfTouchValue, -1, mfLeftRamp);
                         }
                         else
                         {
-                            val2 = Mathf.MoveTowards(val2, 1.3f, (mfTouchSenstivity * Time.deltaTime));
-                            mfTouchValue = Mathf.Lerp(mfTouchValue, 1, val2);
+                            mfRightRamp = Mathf.MoveTowards(mfRightRamp, 1.3f, (mfTouchSenstivity * Time.deltaTime));
+                            mfTouchValue = Mathf.Lerp(mfTouchValue, 1, mfRightRamp);
                         }
                     }
                     else
                     {
                         if (Input.mousePosition.x > Screen.width / 2)
                         {
-                            val1 = Mathf.MoveTowards(val1, 1.3f, (mfTouchSenstivity * Time.deltaTime));
-                            mfTouchValue = Mathf.Lerp(mfTouchValue, -1, val1);
+                            mfLeftRamp = Mathf.MoveTowards(mfLeftRamp, 1.3f, (mfTouchSenstivity * Time.deltaTime));
+                            mfTouchValue = Mathf.Lerp(mfTouchValue, -1, mfLeftRamp);
                         }
                         else
                         {
-                            val2 = Mathf.MoveTowards(val2, 1.3f, (mfTouchSenstivity * Time.deltaTime));
-                            mfTouchValue = Mathf.Lerp(mfTouchValue, 1, val2);
+                            mfRightRamp = Mathf.MoveTowards(mfRightRamp, 1.3f, (mfTouchSenstivity * Time.deltaTime));
+                            mfTouchValue = Mathf.Lerp(mfTouchValue, 1, mfRightRamp);
                         }
                     }
 
@@ -100,8 +100,8 @@ public class InputHandler : MonoBehaviour
         {
             // The ramps are reset so the next press starts gently. At 2 per second, the value
             // needs 0.65 s to go from -1 to 0.3.
-            val1 = 0;
-            val2 = 0;
+            mfLeftRamp = 0;
+            mfRightRamp = 0;
             mfTouchValue = Mathf.MoveTowards(mfTouchValue, .3f, 2 * Time.deltaTime);
         }
     }

@@ -145,9 +145,9 @@ public class Missions
 		int mission2 = GetActiveMission(2);
 		int mission3 = GetActiveMission(3);
 		
-		int a = (mission1 > mission2)?mission1:mission2;
+		int larger = (mission1 > mission2)?mission1:mission2;
 		// Returns the largest of the three. For example, 4, 9 and 7 give 9.
-		int max = (a > mission3)?((mission1 > mission2)?mission1:mission2):mission3;
+		int max = (larger > mission3)?larger:mission3;
 		
 		return max;
 	}

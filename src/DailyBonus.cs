@@ -96,8 +96,8 @@ public class DailyBonus : GUIItemsHandler {
 	private static void CheckForLastBonuCollectedDelay()
 	{
 		if (BonusCollectedCount > 0) {			
-			double TotalSecondsFromTouchOfLastWrongAnswer = (DateTime.Now - LastBonusCollectedTime).TotalSeconds;
-			if (TotalSecondsFromTouchOfLastWrongAnswer>= (DataHadler.Delay.TotalSeconds * 2)) {
+			double secondsSinceLastBonus = (DateTime.Now - LastBonusCollectedTime).TotalSeconds;
+			if (secondsSinceLastBonus>= (DataHadler.Delay.TotalSeconds * 2)) {
 				BonusCollectedCount = 0;
 			}
 		}

@@ -462,7 +462,7 @@ public class MainMenuHandler : GUIItemsHandler
         }
     }
 
-    private void OnPropBtnClick(CarSetPropertiesDelegate fun1, CarGetPropertiesDelegate fun2, GameObject[] pBarType, NormalGUIButton[] pBtnType)
+    private void OnPropBtnClick(CarSetPropertiesDelegate pSetProperty, CarGetPropertiesDelegate pGetProperty, GameObject[] pBarType, NormalGUIButton[] pBtnType)
     {
         if (DataHadler.TotalCoinCollected >= UpgradeAmount)
         {
@@ -473,8 +473,8 @@ public class MainMenuHandler : GUIItemsHandler
             MissionData.Coins15000ForUpgradingTruck += UpgradeAmount;
             MissionData.Coins25000ForUpgradingTruck += UpgradeAmount;
             // Writes the stored value plus one, which is one level up.
-            fun1(InitialCarProperties.CarOnScreen, 1 + fun2((CarType)carIndex));
-            miBarType = fun2((CarType)carIndex) - (2 * carIndex);
+            pSetProperty(InitialCarProperties.CarOnScreen, 1 + pGetProperty((CarType)carIndex));
+            miBarType = pGetProperty((CarType)carIndex) - (2 * carIndex);
             mMesh = _BarMesh[miBarType - 1];
             // Runs after the setter, so the cost text shows the price of the next level.
             SetCarCostValues();

@@ -22,21 +22,21 @@ public class MarqueeHandler {
 			dummyObj.renderer.enabled=true;
 		yield return new WaitForSeconds(1.5f);
 		if(marqueeText.Length>length){
-			Animations1(textObj,pos,offset);
-			Animations2(dummyObj,pos,offset);
+			ScrollFromOwnPosition(textObj,pos,offset);
+			ScrollFromDummyPosition(dummyObj,pos,offset);
 		}
 	}
 	/// <summary>
-	/// Slides left by its own width plus offset, then hands off to Animations2, which restarts from
+	/// Slides left by its own width plus offset, then hands off to ScrollFromDummyPosition, which restarts from
 	/// pos; the pair loops with no stop.
 	/// </summary>
-	static void Animations1(GameObject obj,Vector3 pos,float offset){
+	static void ScrollFromOwnPosition(GameObject obj,Vector3 pos,float offset){
 		Animations.Move(obj,obj.transform.localPosition,obj.transform.localPosition-new Vector3((obj.renderer.bounds.extents.x*2)+offset,0,0),6,0,
-			true,EaseEffect.linear,0,false,false,()=>{Animations2(obj,pos,offset);});
+			true,EaseEffect.linear,0,false,false,()=>{ScrollFromDummyPosition(obj,pos,offset);});
 	}
 	
-	static void Animations2(GameObject obj,Vector3 pos,float offset){
+	static void ScrollFromDummyPosition(GameObject obj,Vector3 pos,float offset){
 		Animations.Move(obj,pos,pos-new Vector3((obj.renderer.bounds.extents.x*2)+offset,0,0),6,0,
-			true,EaseEffect.linear,0,false,false,()=>{Animations1(obj,pos,offset);});
+			true,EaseEffect.linear,0,false,false,()=>{ScrollFromOwnPosition(obj,pos,offset);});
 	}	
 }

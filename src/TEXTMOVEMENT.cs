@@ -19,8 +19,8 @@ public class TEXTMOVEMENT : MonoBehaviour
         DummyPos = _dummyText.transform.localPosition;
         // The notification text's first pass starts from its own position. Every later pass of
         // both texts restarts from the dummy's starting position.
-        Animations1(_notificationText.gameObject, DummyPos);
-        Animations2(_dummyText.gameObject, DummyPos);
+        ScrollFromOwnPosition(_notificationText.gameObject, DummyPos);
+        ScrollFromDummyPosition(_dummyText.gameObject, DummyPos);
     }
     void Update()
     {
@@ -40,7 +40,7 @@ public class TEXTMOVEMENT : MonoBehaviour
             }
 		}
     }
-    void Animations1(GameObject obj, Vector3 pos)
+    void ScrollFromOwnPosition(GameObject obj, Vector3 pos)
     {
 		Animations.Move(
 			obj,
@@ -52,10 +52,10 @@ public class TEXTMOVEMENT : MonoBehaviour
 			{
 				// Each finished move starts the other method, so the two alternate for as long as
 				// the object lives.
-				Animations2(obj, pos);
+				ScrollFromDummyPosition(obj, pos);
 			});
     }
-    void Animations2(GameObject obj, Vector3 pos)
+    void ScrollFromDummyPosition(GameObject obj, Vector3 pos)
     {
         Animations.Move(
 			obj,
@@ -65,7 +65,7 @@ public class TEXTMOVEMENT : MonoBehaviour
 			0, true, EaseEffect.linear, 0, false, false,
 			delegate()
 			{
-				Animations1(obj, pos);
+				ScrollFromOwnPosition(obj, pos);
 			});
     }
 }

@@ -27,8 +27,8 @@ public class MarqueeHandler {
 		}
 	}
 	/// <summary>
-	/// Slides left by its own width plus offset, then hands off to ScrollFromDummyPosition, which restarts from
-	/// pos; the pair loops with no stop.
+	/// Slides left by its own width plus offset, then hands off to ScrollFromDummyPosition, which
+	/// restarts from pos; the pair loops with no stop.
 	/// </summary>
 	static void ScrollFromOwnPosition(GameObject obj,Vector3 pos,float offset){
 		Animations.Move(obj,obj.transform.localPosition,obj.transform.localPosition-new Vector3((obj.renderer.bounds.extents.x*2)+offset,0,0),6,0,
